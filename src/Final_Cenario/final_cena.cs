@@ -60,6 +60,6 @@ public IEnumerator fases()
 public IEnumerator menus()
 	{
 		yield return new WaitForSeconds(0.9f);
-		Application.LoadLevel("escolha");
+		Application.LoadLevel("menuEscolha");
 	}
 }
