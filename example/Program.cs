@@ -155,8 +155,10 @@ public static class Program
 		Preencher(e, painel, Enumerable.Range(1, 6).Select(i => "moto" + i + "_i").ToArray());
 		e.backB.renderer.enabled = false;
 		for (int i = 2; i <= 6; i++) Campo(e, "speed" + i).renderer.enabled = Campo(e, "preco" + i).renderer.enabled = false;
-		foreach (var tag in new[] { "longe", "perto", "fps" }) Botao(tag, Novo("painelView", null, false, 25, -23, 0));
-		foreach (var tag in new[] { "fase1", "fase2", "fase3" }) Botao(tag, Novo("painelFase", null, false, 25, -58, 0));
+		var painelView = Novo("painelView", null, false, 25, -23, 0);
+		var painelFase = Novo("painelFase", null, false, 25, -58, 0);
+		foreach (var tag in new[] { "longe", "perto", "fps" }) Botao(tag, painelView);
+		foreach (var tag in new[] { "fase1", "fase2", "fase3" }) Botao(tag, painelFase);
 	}
 
 	static void Corrida(string view)
