@@ -26,12 +26,10 @@ public class Jogo
 	static GameObject Obj(string nome) { return Host.scene.First(g => g.name == nome); }
 	static bool Mostra(string nome) { return Host.scene.Any(g => g.name == nome && g.activeInHierarchy && g.renderer.enabled); }
 
-	// runs the loop until a piece of road stands at z; the seconds it took
-	static float AtePeca(float z)
+	// runs the loop until a piece of road stands at z
+	static void AtePeca(float z)
 	{
-		int n = 0;
-		for (; !Host.scene.Any(g => g.name.EndsWith("(Clone)") && g.transform.position.z == z); n++) Host.Frame();
-		return n * Host.step;
+		while (!Host.scene.Any(g => g.name.EndsWith("(Clone)") && g.transform.position.z == z)) Host.Frame();
 	}
 
 	[Fact]
@@ -163,10 +161,18 @@ public class Jogo
 		var z = moto.transform.position.z;
 		Cmd("wait 0.5");
 		Assert.True(moto.transform.position.z - z > z);
-		Cmd("release", "press freiar", "wait 0.1");
-		var v = moto.GetComponent<movimentoPlayer>().deslocamento;
-		Cmd("wait 0.1");
-		Assert.True(moto.GetComponent<movimentoPlayer>().deslocamento < v);
+		// held or let go, a pedal runs one loop at a time: .004 up or .002 down each .1 s, .01 off each frame braking
+		var mp = moto.GetComponent<movimentoPlayer>();
+		Cmd("wait 9");
+		Assert.InRange(mp.deslocamento, 0.39f, 0.41f);
+		var v = mp.deslocamento;
+		Host.lines.Clear();
+		Cmd("release", "wait 1");
+		Assert.InRange(v - mp.deslocamento, 0.014f, 0.021f);
+		Assert.Single(Host.lines, "sound: moto plays motor");
+		v = mp.deslocamento;
+		Cmd("press freiar", "wait 0.1");
+		Assert.InRange(v - mp.deslocamento, 0.04f, 0.06f);
 
 		Cmd("tilt 0.1", "wait 0.1");
 		Assert.Null(carcaca.playing);
@@ -186,11 +192,17 @@ public class Jogo
 	{
 		Abrir("fase2_fps");
 		var moto = Obj("moto");
-		Cmd("press acelerar", "wait 1.5", "tilt -0.5", "wait 0.2");
+		var fp = moto.GetComponent<movimentoFP>();
+		Cmd("press acelerar", "wait 10", "tilt -0.5", "wait 0.2");
 		Assert.True(moto.transform.position.z > 10 && moto.rigidbody.velocity.x < 0);
-		var v = moto.GetComponent<movimentoFP>().deslocamento;
-		Cmd("release", "press freiar", "wait 0.2");
-		Assert.True(moto.GetComponent<movimentoFP>().deslocamento < v);
+		Assert.InRange(fp.deslocamento, 0.39f, 0.42f);
+		var v = fp.deslocamento;
+		Cmd("release", "wait 1");
+		Assert.InRange(v - fp.deslocamento, 0.014f, 0.021f);
+		Assert.Single(Host.lines, "sound: moto plays motor");
+		v = fp.deslocamento;
+		Cmd("press freiar", "wait 0.2");
+		Assert.InRange(v - fp.deslocamento, 0.03f, 0.045f);
 		Assert.DoesNotContain(Host.lines, l => l.StartsWith("animation:"));
 	}
 
@@ -210,12 +222,12 @@ public class Jogo
 		AtePeca(100);
 		var peca = Host.scene.Single(g => g.name.EndsWith("(Clone)"));
 		Assert.Matches(@"^estrada[123]\(Clone\)$", peca.name);
-		var t = AtePeca(200);
-		Host.Run(5.9f - t);
+		Host.Run(5.9f);
 		Assert.NotNull(GameObject.Find("estrada"));
 		Host.Run(0.2f);
 		Assert.Null(GameObject.Find("estrada"));
-		Host.Run(3.8f + t);
+		AtePeca(200);
+		Host.Run(9.9f);
 		Assert.Contains(peca, Host.scene);
 		Host.Run(0.2f);
 		Assert.DoesNotContain(peca, Host.scene);
@@ -226,7 +238,7 @@ public class Jogo
 	{
 		Abrir("fase3_perto");
 		var camera = Obj("camera");
-		Cmd("press acelerar", "wait 7");
+		Cmd("press acelerar", "wait 23");
 		Assert.Same(camera, Camera.main.gameObject);
 		Cmd("wait 3");
 		Assert.Equal("camera2", Camera.main.gameObject.name);

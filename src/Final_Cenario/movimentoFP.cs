@@ -24,6 +24,7 @@ public class movimentoFP : MonoBehaviour {
 	
 	 void FixedUpdate () 
     {
+	string anterior = acelerarBool;
 	acelerarBool = PlayerPrefs.GetString("acelerando");
 	posAtual = this.horizontal;
 	movimentoZ = movimentoZ + deslocamento;
@@ -38,19 +39,20 @@ public class movimentoFP : MonoBehaviour {
 		
 		movimento = new Vector3(horizontal, 0.0f, 0.0f);
 		rigidbody.AddForce(movimento * speed);
-		if(acelerarBool == "true")
+		if(anterior != acelerarBool) StopAllCoroutines();
+		if(acelerarBool == "true" && anterior != acelerarBool)
 			{
 			audio.Stop();
 			acelerando.gameObject.SetActive(true);
 			StartCoroutine(acelerar());
 			}
-		if(acelerarBool == "false")
+		if(acelerarBool == "false" && anterior != acelerarBool)
 			{
 			acelerando.gameObject.SetActive(false);
 			audio.Play();
 			StartCoroutine(desacelerar());
 			}
-		if(acelerarBool == "freiar")
+		if(acelerarBool == "freiar" && anterior != acelerarBool)
 			{
 			audio.Stop();
 			acelerando.gameObject.SetActive(false);

@@ -128,6 +128,8 @@ namespace UnityEngine
 			if (Advance(r)) routines.Add(r);
 		}
 
+		internal static void StopRoutines(MonoBehaviour owner) { routines.RemoveAll(r => r.owner == owner); }
+
 		static bool Advance(Routine r)
 		{
 			if (!r.body.MoveNext()) return false;

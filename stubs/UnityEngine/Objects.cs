@@ -72,6 +72,8 @@ namespace UnityEngine
 
 		public void StartCoroutine(IEnumerator routine) { Host.StartRoutine(this, routine); }
 
+		public void StopAllCoroutines() { Host.StopRoutines(this); }
+
 		public void InvokeRepeating(string methodName, float time, float repeatRate) { StartCoroutine(Repeat(methodName, time, repeatRate)); }
 
 		IEnumerator Repeat(string methodName, float time, float repeatRate)
@@ -126,7 +128,7 @@ namespace UnityEngine
 
 		public void Play()
 		{
-			if (!isPlaying) Host.Print("sound: " + go.name + " plays " + (clip == null ? "nothing" : clip.name));
+			Host.Print("sound: " + go.name + " plays " + (clip == null ? "nothing" : clip.name)); // from the start, as Unity restarts a playing clip
 			isPlaying = true;
 		}
 
