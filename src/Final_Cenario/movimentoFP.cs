@@ -32,7 +32,7 @@ public class movimentoFP : MonoBehaviour {
 		new Vector3(
 			this.transform.position.x,
 			this.transform.position.y,
-			movimentoZ = movimentoZ
+			movimentoZ
 		);
 		this.horizontal = Input.acceleration.x;
 		posAtual = posAtual + this.horizontal;

@@ -13,7 +13,7 @@ public class movimentoPlayer2 : MonoBehaviour {
 		new Vector3(
 			this.transform.position.x,
 			this.transform.position.y,
-			movimentoZ = movimentoZ
+			movimentoZ
 		);
 	
 	}
