@@ -360,14 +360,12 @@ public class escolha : MonoBehaviour {
 					PlayerPrefs.SetString ("view","longe");
 					audio.PlayOneShot(selectlado);
 					escolhaView="longe";
-					int novoX = 25;
 					Vector3 v = this.transform.position;
-						v.x = novoX;
+						v.x = 25;
 					this.transform.position = v;
 					
-					int novoZ = -58;
 					Vector3 v2= this.transform.position;
-						v2.y = novoZ;
+						v2.y = -58;
 					this.transform.position = v2;
 					StartCoroutine(chamarCross());
 					
@@ -376,14 +374,12 @@ public class escolha : MonoBehaviour {
 					PlayerPrefs.SetString ("view","perto");
 					audio.PlayOneShot(selectlado);
 					escolhaView="perto";
-					int novoX = 25;
 					Vector3 v = this.transform.position;
-						v.x = novoX;
+						v.x = 25;
 					this.transform.position = v;
 					
-					int novoZ = -58;
 					Vector3 v2= this.transform.position;
-						v2.y = novoZ;
+						v2.y = -58;
 					this.transform.position = v2;
 					StartCoroutine(chamarCross());
 				}
@@ -391,14 +387,12 @@ public class escolha : MonoBehaviour {
 					PlayerPrefs.SetString ("view","fps");
 					audio.PlayOneShot(selectlado);
 					escolhaView="fps";
-					int novoX = 25;
 					Vector3 v = this.transform.position;
-						v.x = novoX;
+						v.x = 25;
 					this.transform.position = v;
 					
-					int novoZ = -58;
 					Vector3 v2= this.transform.position;
-						v2.y = novoZ;
+						v2.y = -58;
 					this.transform.position = v2;
 					StartCoroutine(chamarCross());
 				}
@@ -406,14 +400,12 @@ public class escolha : MonoBehaviour {
 				if (hit.transform.tag=="fase1"){
 					PlayerPrefs.SetInt ("fase",1);
 					audio.PlayOneShot(selectlado);
-					int novoX = 25;
 					Vector3 v = this.transform.position;
-						v.x = novoX;
+						v.x = 25;
 					this.transform.position = v;
 					
-					int novoZ = -95;
 					Vector3 v2= this.transform.position;
-						v2.y = novoZ;
+						v2.y = -95;
 					this.transform.position = v2;
 
 					if (escolhaView=="longe"){
@@ -430,14 +422,12 @@ public class escolha : MonoBehaviour {
 				if (hit.transform.tag=="fase2"){
 					PlayerPrefs.SetInt ("fase",2);
 					audio.PlayOneShot(selectlado);
-					int novoX = 25;
 					Vector3 v = this.transform.position;
-						v.x = novoX;
+						v.x = 25;
 					this.transform.position = v;
 					
-					int novoZ = -95;
 					Vector3 v2= this.transform.position;
-						v2.y = novoZ;
+						v2.y = -95;
 					this.transform.position = v2;
 						if (escolhaView=="longe"){
 							Application.LoadLevel("fase2_longe");
@@ -455,14 +445,12 @@ public class escolha : MonoBehaviour {
 				if (hit.transform.tag=="fase3"){
 					PlayerPrefs.SetInt ("fase",3);
 					audio.PlayOneShot(selectlado);
-					int novoX = 25;
 					Vector3 v = this.transform.position;
-						v.x = novoX;
+						v.x = 25;
 					this.transform.position = v;
 					
-					int novoZ = -95;
 					Vector3 v2= this.transform.position;
-						v2.y = novoZ;
+						v2.y = -95;
 					this.transform.position = v2;
 						if (escolhaView=="longe"){
 							Application.LoadLevel("fase3_longe");
@@ -494,13 +482,11 @@ public class escolha : MonoBehaviour {
 		audio.PlayOneShot(brum);
 		yield return new WaitForSeconds(0.5f);
 		Destroy(moto);
-		int novoX = 25;
 		Vector3 v = this.transform.position;
-		v.x = novoX;
+		v.x = 25;
 		this.transform.position = v;
-		int novoY = -23;
 		Vector3 v2 = this.transform.position;
-		v2.y = novoY;
+		v2.y = -23;
 		this.transform.position = v2;
 	}
 
