@@ -126,6 +126,11 @@ namespace UnityEngine
 		public static int width = 800, height = 480, sleepTimeout;
 	}
 
+	public static class SleepTimeout
+	{
+		public const int NeverSleep = -1;
+	}
+
 	public static class Mathf
 	{
 		public static float Clamp01(float value) { return Math.Max(0, Math.Min(1, value)); }

@@ -53,7 +53,7 @@ public class escolha : MonoBehaviour {
 	public int cash2;
 	
 	public void Start() {
-		UnityEngine.Screen.sleepTimeout = -1;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		moto1_i = Instantiate(moto1, posInst.transform.position, posInst.transform.rotation) as GameObject;
 		moto1_i.transform.parent = GameObject.Find("plataforma").transform;
 	}
