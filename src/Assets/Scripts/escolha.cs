@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 
-[System.Serializable]
 public class escolha : MonoBehaviour {
 
 	public int escolhaFase;

@@ -1,6 +1,5 @@
 using UnityEngine;
 
-[System.Serializable]
 public class fade : MonoBehaviour {
 
 	public Texture2D fadeTexture;

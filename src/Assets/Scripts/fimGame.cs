@@ -1,6 +1,5 @@
 using UnityEngine;
 
-[System.Serializable]
 public class fimGame : MonoBehaviour {
 	
 	public GameObject cameraC;
